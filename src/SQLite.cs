@@ -178,7 +178,7 @@ namespace DeskEnglish
                     // written.
                     return false;
                 }
-                Console.WriteLine("save index {0} ms", sqlCmd.CommandText);
+                Console.WriteLine("save index {0} ms", DateTime.Now.Subtract(t1).TotalMilliseconds);
             }
             sqlCmd = null;
             conn.Close();
