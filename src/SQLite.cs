@@ -210,6 +210,7 @@ namespace DeskEnglish
                     cur_index = reader.IsDBNull(2) ? 0 : reader.GetInt32(2);
                 }
             }
+            reader.Close();
             reader = null;
             conn.Close();
             conn = null;
