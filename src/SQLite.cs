@@ -65,12 +65,10 @@ namespace DeskEnglish
                 return false;
             }
 
-            string sqlStr;
             SQLiteCommand sqlCmd = new SQLiteCommand(conn);
             // Positional insert, so the dict table must have exactly these five columns in this
             // order.
-            sqlStr = "INSERT INTO dict VALUES(@word,@explains,@phonetic,@usphonetic,@ukphonetic)";
-            sqlCmd.CommandText = sqlStr;
+            sqlCmd.CommandText = "INSERT INTO dict VALUES(@word,@explains,@phonetic,@usphonetic,@ukphonetic)";
             // Null arguments are stored as empty strings rather than NULL.
             sqlCmd.Parameters.AddWithValue("@word", word ?? "");
             sqlCmd.Parameters.AddWithValue("@explains", explains ?? "");
@@ -106,12 +104,10 @@ namespace DeskEnglish
             {
                 return null;
             }
-            string sqlStr;
             SQLiteCommand sqlCmd = new SQLiteCommand(conn);
             // Only the first matching row is read; any later duplicates for the same word are
             // ignored.
-            sqlStr = "select * from dict where word=@word";
-            sqlCmd.CommandText = sqlStr;
+            sqlCmd.CommandText = "select * from dict where word=@word";
             sqlCmd.Parameters.AddWithValue("@word", word ?? "");
             Word ret = null;
             SQLiteDataReader reader = sqlCmd.ExecuteReader();
@@ -150,14 +146,12 @@ namespace DeskEnglish
                 return false;
             }
 
-            string sqlStr;
             SQLiteCommand sqlCmd = new SQLiteCommand(conn);
             foreach (WordLib one in libs)
             {
                 // REPLACE overwrites any existing row for the same name, so each save keeps one
                 // position per lib.
-                sqlStr = "Replace INTO libs(name, pos) VALUES(@name,@pos)";
-                sqlCmd.CommandText = sqlStr;
+                sqlCmd.CommandText = "Replace INTO libs(name, pos) VALUES(@name,@pos)";
                 // The command is reused across libs, so parameters from the previous lib must be
                 // cleared first.
                 sqlCmd.Parameters.Clear();
@@ -190,15 +184,13 @@ namespace DeskEnglish
         {
             int cur_index = 0;
             SQLiteConnection conn;
-            string sqlStr;
             conn = getConn();
             if (conn == null)
             {
                 return 0;
             }
             SQLiteCommand sqlCmd = new SQLiteCommand(conn);
-            sqlStr = "select * from libs where name=@name;";
-            sqlCmd.CommandText = sqlStr;
+            sqlCmd.CommandText = "select * from libs where name=@name;";
             sqlCmd.Parameters.AddWithValue("@name", name ?? "");
             SQLiteDataReader reader = sqlCmd.ExecuteReader();
             if (reader.HasRows)
